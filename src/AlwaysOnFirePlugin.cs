@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BepInEx;
 using BepInEx.Configuration;
 using Gungeon;
@@ -11,7 +12,7 @@ namespace AlwaysOnFire
         private const float MinFire = 0.25f;
         private const string BannedRing = "Ring of Fire Resistance";
         private const int RefundShells = 21;
-        private bool madeInvulnerable;
+        private readonly HashSet<PlayerController> madeInvulnerable = new HashSet<PlayerController>();
         public void Start()
         {
             ETGModMainBehaviour.WaitForGameManagerStart(GMStart);
@@ -76,18 +77,17 @@ namespace AlwaysOnFire
         {
             if (IsInSafeState(player))
             {
-                // The flag is set only when this plugin turns protection on, so protection the
-                // game granted itself is never lifted below.
+                // A player is remembered only when this plugin turns protection on, so protection
+                // the game granted itself is never lifted below.
                 if (!player.healthHaver.PreventAllDamage)
                 {
                     player.healthHaver.PreventAllDamage = true;
-                    madeInvulnerable = true;
+                    madeInvulnerable.Add(player);
                 }
             }
-            else if (madeInvulnerable)
+            else if (madeInvulnerable.Remove(player))
             {
                 player.healthHaver.PreventAllDamage = false;
-                madeInvulnerable = false;
             }
         }
         private void Log(string s) {
