@@ -65,8 +65,7 @@ namespace AlwaysOnFire
         }
         private bool IsInSafeState(PlayerController player)
         {
-            var gm = GameManager.Instance;
-            if (gm.IsLoadingLevel) return true;
+            if (GameManager.Instance.IsLoadingLevel) return true;
             // Any single condition is enough to count as safe.
             if (player.CurrentInputState != PlayerInputState.AllInput) return true;
             if (player.IsFalling) return true;
